@@ -1,0 +1,287 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Media;
+using System.Windows.Controls.DataVisualization.Charting;
+using ResultReader.BO;
+using GraphViewer.Zoom;
+using GraphViewer.Factories;
+using GraphViewer.DDE.Pasers;
+using System.Windows.Input;
+
+
+namespace GraphViewer.Controllers
+{
+    public class GraphController
+    {
+        private Window1 mWindow;
+		private LineSeries mLineSeries;
+
+		/// <summary>
+		/// Each shown series takes the next brush, wrapping after the sixteenth.
+		/// </summary>
+		private static SolidColorBrush[] mBrushes =
+		{Brushes.DarkBlue, Brushes.DarkCyan, Brushes.DarkGoldenrod, Brushes.DarkGreen, Brushes.DarkKhaki,
+         Brushes.DarkMagenta, Brushes.DarkOliveGreen, Brushes.DarkOrange, Brushes.DarkOrchid, Brushes.DarkRed, 
+         Brushes.DarkSalmon, Brushes.DarkSeaGreen, Brushes.DarkSlateBlue, Brushes.DarkSlateGray, Brushes.DarkTurquoise,
+           Brushes.DarkViolet};
+		
+        /// <summary>
+        /// Static, so the colour sequence is shared by every controller instance.
+        /// </summary>
+        private static int mColourIndex = 0;
+
+        public GraphController(Window1 window)
+        {
+             mWindow = window;
+        }
+
+        /// <summary>
+        /// Same flow as lTdto_PropertyChanged, but loads points through the envelope reader.
+        /// </summary>
+        internal void lTdtoEnvelope_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            ResultReader.DTO.TitlesDTO lTilesItem = sender as ResultReader.DTO.TitlesDTO;
+
+            try
+            {
+                if (e.PropertyName.Equals("IsDrawn"))
+                {
+                    // Notifications stay off while the curve is loaded or removed, and come back
+                    // on at the end even when an exception is swallowed.
+                    lTilesItem.NotifyChanged = false;
+
+                    if (lTilesItem.IsDrawn)
+                    {
+                        Mouse.OverrideCursor = Cursors.Wait;
+
+                        // Points are read from the result file only once; later toggles reuse the
+                        // cached XYData.
+                        if (lTilesItem.XYData == null)
+                        {
+                            String file = lTilesItem.RoisDTO.Results.FilePath;
+                            ResultReader.BO.ResultReader lReader = new ResultReader.BO.ResultReader(file);
+
+                            lReader.GetPointsForEnvelopeTitle(lTilesItem);
+
+                            HighLowController controller = new HighLowController(mWindow);
+                            lTilesItem.PropertyChanged += controller.lTdto_PropertyChanged;
+
+                        }
+
+                        // Guards against attaching a second high/low handler on the next time the
+                        // curve is drawn.
+                        if (lTilesItem.isHighLowNotSet)
+                        {
+                            HighLowController controller = new HighLowController(mWindow);
+                            lTilesItem.PropertyChanged += controller.lTdto_PropertyChanged;
+
+                            lTilesItem.isHighLowNotSet = false;
+                        }
+
+                        // Must run before InitialiseHighLowData and ShowGraph, because the axes
+                        // and the zoom state are built from XData and YData.
+                        setMaxMin(ref lTilesItem);
+
+                        lTilesItem.InitialiseHighLowData();
+
+                        ShowGraph(lTilesItem);
+                        Mouse.OverrideCursor = null;
+
+                    }
+                    else
+                    {
+                        HideGraph(lTilesItem);
+                        removeMaxMin(lTilesItem);
+                    }
+
+                    lTilesItem.NotifyChanged = true;
+                }
+            }
+            catch (Exception)
+            {
+                lTilesItem.NotifyChanged = true;
+            }
+        }
+
+        /// <summary>
+        /// Reacts only to IsDrawn: true loads, ranges and shows the curve, false hides it and
+        /// withdraws its Y range.
+        /// </summary>
+        internal void lTdto_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            ResultReader.DTO.TitlesDTO lTilesItem = sender as ResultReader.DTO.TitlesDTO;
+
+            try
+            {
+                if (e.PropertyName.Equals("IsDrawn"))
+                {
+                    lTilesItem.NotifyChanged = false;
+
+                    if(lTilesItem.IsDrawn)
+                    {
+                        Mouse.OverrideCursor = Cursors.Wait;
+
+                        if (lTilesItem.XYData == null)
+                        {
+                            String file = lTilesItem.RoisDTO.Results.FilePath;
+                            ResultReader.BO.ResultReader lReader = new ResultReader.BO.ResultReader(file);
+
+                            lReader.GetPointsForTitle(lTilesItem);
+
+                            HighLowController controller = new HighLowController(mWindow);
+                            lTilesItem.PropertyChanged += controller.lTdto_PropertyChanged;
+
+                        }
+
+						if (lTilesItem.isHighLowNotSet)
+						{
+							HighLowController controller = new HighLowController(mWindow);
+							lTilesItem.PropertyChanged += controller.lTdto_PropertyChanged;
+
+							lTilesItem.isHighLowNotSet = false;
+						}
+
+						setMaxMin(ref lTilesItem);
+
+                        lTilesItem.InitialiseHighLowData();
+
+                        ShowGraph(lTilesItem);
+                        Mouse.OverrideCursor = null;
+
+                    }
+                    else
+                    {
+                        HideGraph(lTilesItem);
+                        removeMaxMin(lTilesItem);
+
+                    }
+                    
+
+
+                    lTilesItem.NotifyChanged = true;
+                }
+            }
+            catch (Exception)
+            {
+                lTilesItem.NotifyChanged = true;
+            }
+
+        }
+
+        private void removeMaxMin(ResultReader.DTO.TitlesDTO title)
+        {
+            removeYMaxMin(title);
+        }
+
+        /// <summary>
+        /// Removes the same maximum and minimum that setYMaxMin added, so YData can recompute its
+        /// range without this curve.
+        /// </summary>
+        private void removeYMaxMin(ResultReader.DTO.TitlesDTO title)
+        {
+            IEnumerable<double> lYValues = title.XYData.Select(p => p.Y);
+            double lMaximum = lYValues.Max();
+            double lMinimum = lYValues.Min();
+            title.YData.RemoveMaxMin(lMinimum, lMaximum);
+        }
+
+        private void setMaxMin(ref ResultReader.DTO.TitlesDTO title)
+        {
+            setYMaxMin(title);
+            setXMaxMin(title);
+        }
+
+        /// <summary>
+        /// The X range only widens. Example: with Start 0, End 10 and data from 2 to 15, the range
+        /// becomes 0 to 15.
+        /// </summary>
+        private static void setXMaxMin(ResultReader.DTO.TitlesDTO title)
+        {
+            IEnumerable<double> lXValues = title.XYData.Select(p => p.X);
+            double lMaximum = lXValues.Max();
+            double lMinimum = lXValues.Min();
+
+            if (title.XData.Start > lMinimum)
+            {
+                title.XData.Start = lMinimum;
+            }
+
+            if (title.XData.End < lMaximum)
+            {
+                title.XData.End = lMaximum;
+            }
+        }
+
+        private static void setYMaxMin(ResultReader.DTO.TitlesDTO title)
+        {
+            IEnumerable<double> lYValues = title.XYData.Select(p => p.Y);
+            double lMaximum = lYValues.Max();
+            double lMinimum = lYValues.Min();
+            title.HighValue = lMaximum;
+            title.LowValue = lMinimum;
+
+            title.YData.AddMaxMin(lMaximum, lMinimum);
+
+        }
+
+ 		/// <summary>
+ 		/// The series is built once and then re-added on each show, so the zoom state, axes and
+ 		/// colour survive hiding.
+ 		/// </summary>
+ 		internal void ShowGraph(ResultReader.DTO.TitlesDTO lTilesItem)
+		{
+            if (mLineSeries == null)
+			{
+				mLineSeries = new LineSeries();
+
+                mLineSeries.Style = Application.Current.Resources["bstyle"] as Style;
+
+                // The zoom stack's base entry is the full data set; IsZoomed treats anything above
+                // it as a zoom level.
+                ZoomController lZoom = new ZoomController(lTilesItem);
+                lZoom.Push(lTilesItem.XYData);
+
+                mLineSeries.Tag = lZoom;
+                mLineSeries.Title = lTilesItem.Title;
+                mLineSeries.IndependentValuePath = "X";
+                mLineSeries.DependentValuePath = "Y";
+
+                Style lStyle = CreateDataPointStyle(lTilesItem);
+                mLineSeries.DependentRangeAxis = AxisCreationFactory.GetYAxis(lTilesItem);
+                mLineSeries.IndependentAxis = AxisCreationFactory.GetXAxis(lTilesItem);
+
+                mLineSeries.ItemsSource = lTilesItem.XYData;
+                mLineSeries.DataPointStyle = lStyle;
+                mLineSeries.DataContext = lTilesItem;
+                mWindow.theChart.Series.Add(mLineSeries);
+			}
+            else
+            {
+                mWindow.theChart.Series.Add(mLineSeries);
+            }
+ 		}
+
+		internal void HideGraph(ResultReader.DTO.TitlesDTO lTilesItem)
+		{
+           mWindow.theChart.Series.Remove(mLineSeries);
+		}
+
+		private Style CreateDataPointStyle(ResultReader.DTO.TitlesDTO lTilesItem)
+		{
+			Style baseStyle = (Style) mWindow.LayoutRoot.Resources[("ToolTipDataPointStyle")];
+
+			Style lStyle = new Style(typeof (LineDataPoint), baseStyle);
+
+			lStyle.Setters.Add(new Setter{Property = LineDataPoint.BackgroundProperty, Value = mBrushes[mColourIndex]});
+			lTilesItem.Colour = mBrushes[mColourIndex];
+            
+            // Example: with 16 brushes, index 15 moves on to 0.
+            mColourIndex = (mColourIndex = mColourIndex + 1)%mBrushes.Length;
+
+			return lStyle;
+		}
+   }
+}

@@ -1,0 +1,10 @@
+namespace SprayDiagram
+{
+    /// <summary>
+    /// Holds no state. Progress is reported through Model.CalculationProgressed.
+    /// </summary>
+    class ProgressDisplay
+    {
+        public ProgressDisplay() { }
+    }
+}
