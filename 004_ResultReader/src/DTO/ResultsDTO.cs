@@ -29,7 +29,7 @@ namespace ResultReader.DTO
             set { mMovieRoisCollection = value; }
         }
         /// <summary>
-        /// Null when the file has no envelopes; holds regions without titles unless exactly two
+        /// Empty when the file has no envelopes; holds regions without titles unless exactly two
         /// were found.
         /// </summary>
         public ObservableCollection<RoisDTO> EnvelopeCollection

@@ -51,5 +51,32 @@ namespace ResultReader.DAO
             }
             return list;
         }
+
+        /// <summary>
+        /// One envelope per "#PK" block of the "@PRESSURE-ENVELOPE:" section, titled by the line
+        /// after it; empty when the file has no such section.
+        /// </summary>
+        public ObservableCollection<RoisDTO> SelectAllPressureEnvelopes()
+        {
+            ObservableCollection<RoisDTO> list = new ObservableCollection<RoisDTO>();
+
+            ResetStream();
+
+            // The section runs from its marker to the next line holding "@", or the end.
+            var lines = (from line in StreamReaderSequence.Lines(mStreamManager.Reader).SkipWhile(text => string.Compare("@PRESSURE-ENVELOPE:", text, true) != 0).Skip(1).TakeWhile(text => !text.Contains("@"))
+                         select line).ToList();
+
+            for (int i = 0; i < lines.Count - 1; i++)
+            {
+                if (lines[i].StartsWith("#"))
+                {
+                    RoisDTO rois = new RoisDTO();
+                    rois.PK = int.Parse(lines[i].Substring(1));
+                    rois.Title = lines[i + 1];
+                    list.Add(rois);
+                }
+            }
+            return list;
+        }
     }
 }

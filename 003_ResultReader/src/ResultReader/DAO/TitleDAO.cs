@@ -50,5 +50,20 @@ namespace ResultReader.DAO
 			return titles;
 
 		}
+
+		/// <summary>
+		/// An envelope has one curve: the envelope itself, keyed by its PK.
+		/// </summary>
+		internal ObservableCollection<TitlesDTO> SelectAllForEnvelope(RoisDTO aRois)
+		{
+			ObservableCollection<TitlesDTO> titles = new ObservableCollection<TitlesDTO>();
+			TitlesDTO title = new TitlesDTO();
+			title.Title = aRois.Title;
+			title.PK = aRois.PK;
+			title.RoisKey = aRois.PK;
+			title.RoisDTO = aRois;
+			titles.Add(title);
+			return titles;
+		}
 	}
 }

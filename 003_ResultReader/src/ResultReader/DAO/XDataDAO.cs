@@ -2,6 +2,8 @@ using System.Linq;
 using ResultReader.DTO;
 using ResultReader.Managers;
 using ResultReader.Factories;
+using ResultReader.Patterns;
+using System.Collections.ObjectModel;
 using System.Text.RegularExpressions;
 using System.Globalization;
 
@@ -51,6 +53,26 @@ namespace ResultReader.DAO
             // Stays null when the marker or the axis line is missing.
             return axisDTO;
         }
-   
+
+        /// <summary>
+        /// Reads the envelope section's X axis line and the X of every point after it; the
+        /// title gets one point per X, whose Y GetYForEnvelope then fills in.
+        /// </summary>
+        internal AxisDTO SelectXForEnvelope(TitlesDTO aDto)
+        {
+            ResetStream();
+
+            var lines = (from line in StreamReaderSequence.Lines(mStreamManager.Reader).SkipWhile(text => string.Compare("@PRESSURE-ENVELOPE:", text, true) != 0).Skip(1).Take(2)
+                         select line).ToList();
+
+            AxisDTO axisDTO = DataDtoFactory.GetXDataDto(lines[0]);
+            var xValues = (from Match match in Regex.Matches(lines[1], RegexPatterns.Double)
+                           select double.Parse(match.Value, CultureInfo.InvariantCulture)).ToList();
+            axisDTO.Start = xValues.First();
+            axisDTO.End = xValues.Last();
+            aDto.XYData = new ObservableCollection<XYDto>(xValues.Select(x => new XYDto() { X = x }));
+
+            return axisDTO;
+        }
     }
 }

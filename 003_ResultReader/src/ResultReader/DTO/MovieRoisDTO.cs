@@ -1,4 +1,3 @@
-using ResultReader.Model.BO;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
