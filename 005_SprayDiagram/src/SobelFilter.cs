@@ -291,6 +291,14 @@ namespace SprayDiagram
             }
         }
 
+        /// <summary>
+        /// Draws the outline into Result with the simple grad function.
+        /// </summary>
+        public void ApplyGradFilter()
+        {
+            ApplyGradFilter(0, null);
+        }
+
         public void ApplyGradFilter(int option, Bitmap targetBitmap)
         {
             absGradient = new double[yLength, xLength];

@@ -9,18 +9,6 @@ using System.Windows.Media.Media3D;
 using System.Drawing;
 using System.Drawing.Imaging;
 
-//Starts with theming attributes.
-[assembly: ThemeInfo(
-    ResourceDictionaryLocation.None, //where theme specific resource dictionaries are located
-                                         //(used if a resource is not found in the page,
-                                         // or application resource dictionaries)
-    
-    
-    ResourceDictionaryLocation.SourceAssembly //where the generic resource dictionary is located
-                                              //(used if a resource is not found in the page,
-                                              // app, or any theme specific resource dictionaries)
-)]
-
 namespace SprayDiagram
 {
     /// <summary>
