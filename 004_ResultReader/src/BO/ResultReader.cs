@@ -124,12 +124,14 @@ namespace ResultReader.BO
                             newTitle.Title = string.Format("{0:0.##} {1}", lCounter, movieTimeDTO.Title);
                             lCounter = lCounter + lInterval; 
                             newTitle.XYData = item;
-                            newTitle.IsDrawn = false;
                             newTitle.YData = DataDtoFactory.GetYDataDto(movieTitle.Title);
                             newTitle.XData = DataDtoFactory.GetXDataDto(movieTitle.MovieRois.XData[0].Title);
                             // Distance graphs always begin at zero along the pipe.
                             newTitle.XData.Start = 0;
-                            movieTitle.DistanceGraphDTOs.Add(newTitle);
+                            // Add counts the graph as ticked; unticking it afterwards brings the
+                            // counts behind AllSelected down with it.
+                            movieTitle.Add(newTitle);
+                            newTitle.IsDrawn = false;
                         }
                     }
                 }
