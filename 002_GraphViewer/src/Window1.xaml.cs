@@ -56,8 +56,8 @@ namespace GraphViewer
             InitializeComponent();
 
             // All three trees share one collection, so opening a file updates every tab. Each
-            // tree's templates choose the child collection to show: RoisCollection for pressure
-            // and distance, EnvelopeCollection for envelope.
+            // tree's templates choose the child collection to show: RoisCollection for pressure,
+            // MovieRoisCollection for distance, EnvelopeCollection for envelope.
             treeViewGraphs.ItemsSource = mGraphTree;
             treeViewGraphsDistance.ItemsSource = mGraphTree;
             treeViewGraphsEnvelope.ItemsSource = mGraphTree;
@@ -537,7 +537,15 @@ namespace GraphViewer
                 {
                     String file_path = tDto.RoisDTO.Results.FilePath;
                     var resultReader = new ResultReader.BO.ResultReader(file_path);
-                    resultReader.GetPointsForTitle(tDto);
+                    // An envelope's points are read from its own section, as its tick reads them.
+                    if (tv == treeViewGraphsEnvelope)
+                    {
+                        resultReader.GetPointsForEnvelopeTitle(tDto);
+                    }
+                    else
+                    {
+                        resultReader.GetPointsForTitle(tDto);
+                    }
                 }
             }
         }
