@@ -31,6 +31,18 @@ namespace System.Windows.Controls.DataVisualization.Charting
 
     public class LineSeries : DataPointSeries
     {
+        public static readonly DependencyProperty PolylineStyleProperty =
+            DependencyProperty.Register("PolylineStyle", typeof(Style), typeof(LineSeries));
+
+        /// <summary>
+        /// The style of the Polyline the line is drawn with.
+        /// </summary>
+        public Style PolylineStyle
+        {
+            get { return (Style)GetValue(PolylineStyleProperty); }
+            set { SetValue(PolylineStyleProperty, value); }
+        }
+
         public Axis DependentRangeAxis { get; set; }
 
         public Axis IndependentAxis { get; set; }
