@@ -254,6 +254,8 @@ namespace GraphViewer
             {
                 foreach (TitlesDTO lDto in rDto.Titles)
                 {
+                    // Titles load ticked; unticked here so the boxes start as the empty chart.
+                    lDto.IsDrawn = false;
                     GraphController lController = new GraphController(this);
                     lDto.PropertyChanged += lController.lTdto_PropertyChanged;
                 }
@@ -275,6 +277,7 @@ namespace GraphViewer
             {
                 foreach (TitlesDTO lDto in rDto.Titles)
                 {
+                    lDto.IsDrawn = false;
                     GraphController lController = new GraphController(this);
                     lDto.PropertyChanged += lController.lTdtoEnvelope_PropertyChanged;
                 }
@@ -546,6 +549,9 @@ namespace GraphViewer
                     {
                         resultReader.GetPointsForTitle(tDto);
                     }
+                    // The tick that follows skips its own read, so it attaches the limit lines
+                    // here, as distance graphs do.
+                    tDto.isHighLowNotSet = true;
                 }
             }
         }

@@ -1,4 +1,5 @@
 using ResultReader.DTO;
+using System.Collections.Generic;
 
 namespace ResultReader.Factories
 {
@@ -24,14 +25,25 @@ namespace ResultReader.Factories
         }
 
         /// <summary>
+        /// One AxisDTO per axis line for the life of the process, as AxisCreationFactory keeps one
+        /// chart axis per key, so curves on the same axis pool their ranges in it.
+        /// </summary>
+        private static Dictionary<string, AxisDTO> mAxisDtos = new Dictionary<string, AxisDTO>();
+
+        /// <summary>
         /// The axis line is both the title and the key, so curves whose axis lines are the same
         /// share one chart axis.
         /// </summary>
         private static AxisDTO createAxisDto(string line)
         {
-            AxisDTO axisDTO = new AxisDTO();
-            axisDTO.AxisTitle = line;
-            axisDTO.key = line;
+            AxisDTO axisDTO;
+            if (!mAxisDtos.TryGetValue(line, out axisDTO))
+            {
+                axisDTO = new AxisDTO();
+                axisDTO.AxisTitle = line;
+                axisDTO.key = line;
+                mAxisDtos.Add(line, axisDTO);
+            }
             return axisDTO;
         }
     }

@@ -33,7 +33,7 @@ namespace ResultReader.DTO
 		private bool mShowLow;
 		private string mLineStyle = "";
 		private int mLineThickness = 1;
-		private double contolPointOpacity;
+		private double contolPointOpacity = 1;
 		private double mHighValue;
 		private double mLowValue;
 		private string mHighLowStyle = "";
