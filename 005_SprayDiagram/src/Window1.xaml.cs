@@ -85,6 +85,9 @@ namespace SprayDiagram
             if (densityRadio.IsChecked == true)
             {
                 diagram.Bitmap = diagram.Density;
+                // The earlier pattern's outlines are dropped, so the outline views recompute.
+                diagram.Outline = null;
+                diagram.DensityOutline = null;
             }
             else
             {

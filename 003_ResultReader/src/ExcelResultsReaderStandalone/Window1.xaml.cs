@@ -97,6 +97,7 @@ namespace ExcelResultsReaderStandalone
             // previous file's series.
             resultsCollection.Clear();
             movieResultsCollection.Clear();
+            selectedTitles.Clear();
             theTimeTree.ItemsSource = null;
             theDistanceTree.ItemsSource = null;
             // The reader is built from the path; the same path is reopened later to fetch point
