@@ -122,6 +122,22 @@ namespace Tests
                 }
             }
             Assert.True(marked > 0);
+
+            // The second-gradient filter marks the flat tops of the same edge.
+            SobelFilter second = new SobelFilter(pixels, Settings.GetSettings.Sensitivity);
+            second.ApplyFilter2();
+            Assert.Contains(from y in Enumerable.Range(0, pixels.Count)
+                            from x in Enumerable.Range(0, pixels[y].Count)
+                            select second.Result.GetPixel(x, y).ToArgb(), c => c == Color.Black.ToArgb());
+        }
+
+        [Fact]
+        public void ConesOfAFlatAreaReachTheFloorBelowTheNozzle()
+        {
+            // The floor lies at z = -4, 6 below the nozzle.
+            Model model = Generate("<Vessel Type=\"RECTANGULAR_AREA\" Dimensions=\"10 6 8\" /><Nozzles SprayAngle=\"0.5\" FlowRate=\"0.002\"><Nozzle X=\"0\" Y=\"0\" Z=\"2\" /></Nozzles>", 10, 0);
+            Assert.Equal(6, model.NozzleToVessel, 9);
+            Assert.Equal(6, model.ConeCoverLength, 9);
         }
 
         [Fact]
@@ -132,6 +148,16 @@ namespace Tests
             Assert.False(Settings.CheckSettings());
             Settings.GetSettings.CriticalFlowDensity = new FlowDensity(0);
             Assert.True(Settings.CheckSettings());
+        }
+
+        [Fact]
+        public void QualityControlKeepsTheValueSetAndGivesItsQuality()
+        {
+            // 2^(3 (control + 1)) = 19.5 gives quality 19, whose own control value is lower.
+            double control = Math.Log(19.5, 2.0) / 3 - 1.0;
+            Settings.GetSettings.QualityControl = control;
+            Assert.Equal(control, Settings.GetSettings.QualityControl);
+            Assert.Equal(19, Settings.GetSettings.Quality);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace SprayDiagram
             {
                 UserUnitsValue = double.Parse(
             val,
-            CultureInfo.InvariantCulture)
+            CultureInfo.CurrentCulture)
             };
         }
     }

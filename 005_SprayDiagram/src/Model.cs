@@ -171,8 +171,9 @@ namespace SprayDiagram
                         width,
                         height,
                         Settings.GetSettings.Resolution);
-                    // For a flat area the distance is taken as twice the nozzle's z.
-                    this.nozzleDistance = 2 * XMLFile.Instance.NozzleList[0].Position.z;
+                    // For a flat area the distance is the nozzle's height above the floor at
+                    // z = −height/2.
+                    this.nozzleDistance = XMLFile.Instance.NozzleList[0].Position.z + 0.5 * height;
                     break;
             }
             #endregion Create Vessel

@@ -117,10 +117,13 @@ namespace SprayDiagram
                 if (this.quality != value)
                 {
                     this.quality = value;
-                    // Quality and QualityControl set each other, and the recursion ends only when
-                    // a setter sees no change. Both equality tests are therefore required. Quality
-                    // 8 maps to 0 and 64 maps to 1.
-                    this.QualityControl = (Math.Log(value, 2.0) / 3) - 1.0;
+                    // Quality and QualityControl set each other; a control that already gives
+                    // this quality is kept, so a control value set between two qualities stays.
+                    // Quality 8 maps to 0 and 64 maps to 1.
+                    if ((int)Math.Pow(2.0, 3 * (this.qualityControl + 1.0)) != value)
+                    {
+                        this.QualityControl = (Math.Log(value, 2.0) / 3) - 1.0;
+                    }
                     this.OnPropertyChanged(new PropertyChangedEventArgs("Quality"));
                 }
             }
@@ -185,7 +188,7 @@ namespace SprayDiagram
             }
             set
             {
-                if (value != this.sensitivity)
+                if (value != this.SensitivityControl)
                 {
                     // A control of 0 gives 0, 1 gives 1, and values between rise slowly at first.
                     this.sensitivity = (Math.Pow(100, value) - 1) / 99;
@@ -268,8 +271,8 @@ namespace SprayDiagram
         {
             // This reads the static field directly, so GetSettings must have been called first.
             if (instance.criticalFlowDensity.SIValue >= 0
-                && instance.flowColour != null
-                && instance.warningColour != null)
+                && !instance.flowColour.IsEmpty
+                && !instance.warningColour.IsEmpty)
             {
                 return true;
             }

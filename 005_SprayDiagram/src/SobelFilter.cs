@@ -201,9 +201,7 @@ namespace SprayDiagram
             {
                 for (int i = -1; i < 2; i++)
                 {
-                    // Indices are swapped relative to ConvolveY, so this applies the transpose of
-                    // Gy.
-                    result += Gy[j + 1, i + 1] * absGradient[y + i, x + j];
+                    result += Gy[i + 1, j + 1] * absGradient[y + i, x + j];
                 }
             }
 
@@ -441,6 +439,7 @@ namespace SprayDiagram
             {
                 for (int j = 0; j < yLength; j++)
                 {
+                    gradAt[j, i] = new Vector(ConvolveGradX(i, j), ConvolveGradY(i, j)).Length;
                     if (gradAt[j, i] > maxGradient) { maxGradient = gradAt[j, i]; }
                 }
             }

@@ -677,13 +677,19 @@ namespace SprayDiagram
                 if (this.bitmap != value)
                 {
                     this.bitmap = value;
-                    // Converts the GDI+ bitmap into a WPF BitmapSource through an HBITMAP. The
-                    // BitmapSource setter then raises its own change notification.
-                    this.BitmapSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bitmap.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    // Converts the GDI+ bitmap into a WPF BitmapSource through an HBITMAP, which
+                    // is copied and then deleted. The BitmapSource setter then raises its own
+                    // change notification.
+                    IntPtr hBitmap = bitmap.GetHbitmap();
+                    this.BitmapSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    DeleteObject(hBitmap);
                     this.OnPropertyChanged(new PropertyChangedEventArgs("Bitmap"));
                 }
             }
         }
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         public System.Drawing.Bitmap Density { get; set; }
         public System.Drawing.Bitmap Outline { get; set; }
         public System.Drawing.Bitmap DensityOutline { get; set; }
