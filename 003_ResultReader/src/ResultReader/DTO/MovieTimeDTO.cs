@@ -18,10 +18,10 @@ namespace ResultReader.DTO
             get { return mTitle; }
             set
             {
-                // The event is raised before the field is stored, so a handler reading Title still
-                // sees the old value; the setters below behave the same.
-                OnPropertyChanged(new PropertyChangedEventArgs("Title"));
+                // The field is stored before the event is raised, so a handler reading Title sees
+                // the new value; the setters below behave the same.
                 mTitle = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("Title"));
             }
         }
     
@@ -33,8 +33,8 @@ namespace ResultReader.DTO
             get { return mStart; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("Start"));
                 mStart = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("Start"));
             }
         }
 
@@ -44,8 +44,8 @@ namespace ResultReader.DTO
             get { return mEnd; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("End"));
                 mEnd = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("End"));
             }
         }
 
@@ -55,8 +55,8 @@ namespace ResultReader.DTO
             get { return mInterval; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("Interval"));
                 mInterval = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("Interval"));
             }
         }
         /// <summary>

@@ -19,8 +19,8 @@ namespace ResultReader.DTO
             get { return mPk; }
             set
             {
+                mPk =  value;
                 OnPropertyChanged(new PropertyChangedEventArgs("Pk"));
-                mPk =  value; 
             }
         }
       
@@ -96,8 +96,8 @@ namespace ResultReader.DTO
         {
             get { return mMovieRoisPk; }
             set {
-            OnPropertyChanged(new PropertyChangedEventArgs("MovieRoisPk"));
             mMovieRoisPk = value;
+            OnPropertyChanged(new PropertyChangedEventArgs("MovieRoisPk"));
             }
         }
 
@@ -117,8 +117,8 @@ namespace ResultReader.DTO
             get { return mTitle; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("Title"));
                 mTitle = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("Title"));
             }
         }
         private int numberSelected;

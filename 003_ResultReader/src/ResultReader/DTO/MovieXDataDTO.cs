@@ -16,10 +16,10 @@ namespace ResultReader.DTO
             get { return mMovieRoisPk; }
             set
             {
-                // Each setter raises its change event before storing, so handlers see the old
+                // Each setter stores before raising its change event, so handlers see the new
                 // value.
-                OnPropertyChanged(new PropertyChangedEventArgs("MovieRoisPk"));
                 mMovieRoisPk = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("MovieRoisPk"));
             }
         }
 
@@ -29,8 +29,8 @@ namespace ResultReader.DTO
             get { return mTitle; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("Title"));
                 mTitle = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("Title"));
             }
         }
 
@@ -44,8 +44,8 @@ namespace ResultReader.DTO
             get { return mNumberOfDataItemsInSet; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("NumberOfDataItemsInSet"));
                 mNumberOfDataItemsInSet = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("NumberOfDataItemsInSet"));
             }
         }
 
@@ -56,8 +56,8 @@ namespace ResultReader.DTO
             get { return mPipeLength; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("PipeLength"));
                 mPipeLength = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("PipeLength"));
             }
         }
 
