@@ -12,8 +12,7 @@ namespace GraphViewer
     public partial class DynamicDataDisplayWindow : Window
     {
         /// <summary>
-        /// One flag is shared by every annotation in the window, so a double click on one toggles
-        /// relative to the last toggle on any of them.
+        /// The state set by the last double click.
         /// </summary>
         private bool mSelected;
 
@@ -29,9 +28,9 @@ namespace GraphViewer
         /// <param name="e"></param>
         private void Annotation_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            // Flips the selection state on each double click and applies it to the clicked control
-            // through the attached Selector.IsSelected property.
-            mSelected = !mSelected;
+            // Flips the clicked control's own selection state through the attached
+            // Selector.IsSelected property.
+            mSelected = !Selector.GetIsSelected((Control)sender);
             Selector.SetIsSelected((Control)sender, mSelected);
         }
 

@@ -124,8 +124,8 @@ namespace GraphViewer
                 String lTitle = "";
 
                 // The fourth part picks the title prefix: 1 is pressure, 2 is flowrate and 3 is
-                // cavity volume. Any other value leaves the prefix empty, and StartsWith("")
-                // matches every title.
+                // cavity volume. Any other value leaves the prefix empty, which matches no title,
+                // so no movie opens.
                 if (parts[3].Equals("1"))
                 {
                     lTitle = "pressure";
@@ -150,7 +150,7 @@ namespace GraphViewer
                         MovieRoisDTO movieDTO = rDto.MovieRoisCollection.Where(mrDto => mrDto.PipeNumber.Equals(pipeLabel, StringComparison.CurrentCultureIgnoreCase)).SingleOrDefault();
                         if (movieDTO != null)
                         {
-                            MovieTitlesDTO titleDTO = movieDTO.Titles.Where(tDto => tDto.Title.StartsWith(lTitle, StringComparison.CurrentCultureIgnoreCase)).SingleOrDefault();
+                            MovieTitlesDTO titleDTO = movieDTO.Titles.Where(tDto => lTitle.Length > 0 && tDto.Title.StartsWith(lTitle, StringComparison.CurrentCultureIgnoreCase)).SingleOrDefault();
                             if (titleDTO != null)
                             {
                                 MovieWindow movieWindow = new MovieWindow();
@@ -518,10 +518,9 @@ namespace GraphViewer
 
         private void Annotation_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            // A single flag is shared by every annotation and arrow. A double click sets the
-            // clicked item to the opposite of the last toggle, not the opposite of that item's own
+            // A double click sets the clicked annotation or arrow to the opposite of its own
             // state.
-            mSelected = mSelected ? false : true;
+            mSelected = !System.Windows.Controls.Primitives.Selector.GetIsSelected((Control)sender);
             System.Windows.Controls.Primitives.Selector.SetIsSelected((Control)sender, mSelected);            
             e.Handled = true;
         }

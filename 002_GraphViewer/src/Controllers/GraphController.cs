@@ -50,7 +50,7 @@ namespace GraphViewer.Controllers
                 if (e.PropertyName.Equals("IsDrawn"))
                 {
                     // Notifications stay off while the curve is loaded or removed, and come back
-                    // on at the end even when an exception is swallowed.
+                    // on at the end; a failure resets the cursor and is shown.
                     lTilesItem.NotifyChanged = false;
 
                     if (lTilesItem.IsDrawn)
@@ -100,9 +100,11 @@ namespace GraphViewer.Controllers
                     lTilesItem.NotifyChanged = true;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 lTilesItem.NotifyChanged = true;
+                Mouse.OverrideCursor = null;
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -164,9 +166,11 @@ namespace GraphViewer.Controllers
                     lTilesItem.NotifyChanged = true;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 lTilesItem.NotifyChanged = true;
+                Mouse.OverrideCursor = null;
+                MessageBox.Show(ex.Message);
             }
 
         }
