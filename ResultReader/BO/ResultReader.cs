@@ -7,6 +7,7 @@ using ResultReader.DAO;
 using ResultReader.DTO;
 using ResultReader.Managers;
 using ResultReader.Factories;
+using ResultReader.Patterns;
 using System.Text.RegularExpressions;
 
 namespace ResultReader.BO
@@ -34,7 +35,7 @@ namespace ResultReader.BO
             ResultsDTO overallResults = new ResultsDTO();
             overallResults.FilePath = mFilePath;
 
-            ObservableCollection<RoisDTO> roisDtoList = new ObservableCollection<RoisDTO>();
+            ObservableCollection<RoisDTO> roisDtoList;
             
             using(StreamManger sm = new StreamManger(mFilePath))
             {
@@ -186,7 +187,7 @@ namespace ResultReader.BO
         private static void setTitles(ObservableCollection<MovieTitlesDTO> lTitleList, MovieRoisDTO lmrDto)
         {
 
-            System.Collections.Generic.IEnumerable<MovieTitlesDTO> lretrievedTitles = lTitleList.Where(x => x.MovieRoisPk == lmrDto.PK);
+            IEnumerable<MovieTitlesDTO> lretrievedTitles = lTitleList.Where(x => x.MovieRoisPk == lmrDto.PK);
             
             ObservableCollection<MovieTitlesDTO> ljoinedMovieTitlesDtos = new ObservableCollection<MovieTitlesDTO>(lretrievedTitles);
 
@@ -265,7 +266,7 @@ namespace ResultReader.BO
 
                 // Picks signed integers or decimals from the text; exponent notation is not
                 // matched as one number.
-                MatchCollection lmatches = Regex.Matches(lstring.ToString(), @"[-+]?([0-9]*\.[0-9]+|[0-9]+)");
+                MatchCollection lmatches = Regex.Matches(lstring.ToString(), RegexPatterns.Double);
                 int xDistanceCounter = 0;
                 ObservableCollection<XYDto> yDatalist = new ObservableCollection<XYDto>();
                 foreach (Match item in lmatches)

@@ -13,23 +13,22 @@ namespace ResultReader.DAO {
         public MovieDAO(StreamManger sm) : base(sm) { }
 
         /// <summary>
-        /// Select AllAls movie x data
+        /// Select all movie x data
         /// </summary>
         internal ObservableCollection<MovieXDataDTO> SelectAllMovieXData() {
             ObservableCollection<MovieXDataDTO> movieXDataDTOs = new ObservableCollection<MovieXDataDTO>();
 
             var dList = 
                 StreamReaderSequence.Lines(mStreamManager.Reader)
-                                    .TakeWhile(a => !a.Contains("@YDATA-MOVIE:"))
-                                    .Select(line => line);
-            List<string> inString = dList.ToList();
+                                    .TakeWhile(a => !a.Contains("@YDATA-MOVIE:"));
+            List<string> lines = dList.ToList();
 
             int movieRoisPk = -1;
-            string title = inString[0];
+            string title = lines[0];
 
-            for (int index = 1; index < inString.Count; index++)
+            for (int index = 1; index < lines.Count; index++)
             {
-                var s = inString[index];
+                var s = lines[index];
                 if (s.StartsWith("#"))
                 {
                     movieRoisPk = int.Parse(s.Substring(1));
@@ -56,14 +55,13 @@ namespace ResultReader.DAO {
 
             var dList = 
                 StreamReaderSequence.Lines(mStreamManager.Reader)
-                                    .TakeWhile(a => !a.Contains("@XDATA-MOVIE:"))
-                                    .Select(line => line);
-            List<string> inString = dList.ToList();
-            if (inString.Count != 2) {
+                                    .TakeWhile(a => !a.Contains("@XDATA-MOVIE:"));
+            List<string> lines = dList.ToList();
+            if (lines.Count != 2) {
                 throw new Exception( "Faulty @TIME-MOVIE: Section" );
             }
-            movieTimeDTO.Title = inString[0];
-            MatchCollection movieTimings = Regex.Matches(inString[1], RegexPatterns.Double);
+            movieTimeDTO.Title = lines[0];
+            MatchCollection movieTimings = Regex.Matches(lines[1], RegexPatterns.Double);
             movieTimeDTO.Start = double.Parse(movieTimings[0].Value, CultureInfo.InvariantCulture);
             movieTimeDTO.End = double.Parse(movieTimings[1].Value, CultureInfo.InvariantCulture);
             movieTimeDTO.Interval = double.Parse( movieTimings[2].Value, CultureInfo.InvariantCulture );
@@ -75,14 +73,13 @@ namespace ResultReader.DAO {
 
             var dList = 
                 StreamReaderSequence.Lines(mStreamManager.Reader)
-                                    .TakeWhile(a => !a.Contains("@TIME-MOVIE:"))
-                                    .Select( line => line );
-            List<string> inString = dList.ToList();
+                                    .TakeWhile(a => !a.Contains("@TIME-MOVIE:"));
+            List<string> lines = dList.ToList();
 
             int movieRoisPk = -1;
             int titlePk = -1;
-            for (int index = 0; index < inString.Count; index++) {
-                var s = inString[index];
+            for (int index = 0; index < lines.Count; index++) {
+                var s = lines[index];
                 if (s.StartsWith( "#" )) {
                     movieRoisPk = int.Parse( s.Substring( 1 ) );
                     titlePk = 1;
@@ -108,18 +105,16 @@ namespace ResultReader.DAO {
 
             var seekTo =
                 StreamReaderSequence.Lines( mStreamManager.Reader )
-                                    .SkipWhile( a => string.Compare( "@ROIS-MOVIE:", a, true ) != 0 )
-                                    .Select( line => line );
+                                    .SkipWhile( a => string.Compare( "@ROIS-MOVIE:", a, true ) != 0 );
             var dList =
-                seekTo.TakeWhile( a => !a.Contains( "@TITLES-MOVIE:" ) )
-                      .Select( line => line );
+                seekTo.TakeWhile( a => !a.Contains( "@TITLES-MOVIE:" ) );
 
             int key = 1; //First PK is suppose to be 1. FK from Xdata
-            List<string> inString = dList.ToList();
+            List<string> lines = dList.ToList();
 
-            for (int i = 1; i < inString.Count; i++) {
+            for (int i = 1; i < lines.Count; i++) {
                 MovieRoisDTO movieRoisDTO = new MovieRoisDTO();
-                movieRoisDTO.PipeNumber = inString[i];
+                movieRoisDTO.PipeNumber = lines[i];
                 movieRoisDTO.PK = key++;
                 movieRoisDTOs.Add( movieRoisDTO );
             }
@@ -137,16 +132,13 @@ namespace ResultReader.DAO {
             ResetStream();
             var seekTo =
                 StreamReaderSequence.Lines( mStreamManager.Reader )
-                                    .SkipWhile( a => string.Compare( "@YDATA-MOVIE:", a, true ) != 0 )
-                                    .Select( line => line );
+                                    .SkipWhile( a => string.Compare( "@YDATA-MOVIE:", a, true ) != 0 );
 
             var dList =
-                seekTo.SkipWhile( a => string.Compare( yDataKey, a, true ) != 0 )
-                      .Select( line => line );
+                seekTo.SkipWhile( a => string.Compare( yDataKey, a, true ) != 0 );
 
             var dl =
-                dList.TakeWhile( a => ( !a.Contains( "#" ) && !a.Contains( "@" ) ) || a.Contains( yDataKey ) )
-                     .Select( line => line );
+                dList.TakeWhile( a => ( !a.Contains( "#" ) && !a.Contains( "@" ) ) || a.Contains( yDataKey ) );
 
             yDataList = dl.ToList();
 

@@ -24,10 +24,10 @@ namespace ResultReader.DAO
             var lines = from line in StreamReaderSequence.Lines(mStreamManager.Reader).TakeWhile(text => string.Compare("@ROIS:", text, true) != 0)
                          select line;
 
-            var currentLine = lines.ToList();
+            var headerLines = lines.ToList();
             // The file's first line must parse as -995, or the file is rejected; a non-numeric
             // first line throws from int.Parse instead.
-            if (int.Parse(currentLine[0]) == -995)
+            if (int.Parse(headerLines[0]) == -995)
             {
                 // Each line up to the next line containing "@" is one region title, numbered from
                 // 1 in file order.

@@ -26,14 +26,14 @@ namespace ResultReader.DAO
 			if (lastRead != desiredPk)
 			{
 				var titleHeader = StreamReaderSequence.Lines(mStreamManager.Reader)
-								  .TakeWhile(line1 => string.Compare(desiredPk, line1, true) != 0);
+								  .TakeWhile(line => string.Compare(desiredPk, line, true) != 0);
 				// ToList forces the skip to run; the list itself is not used.
-				List<string> skipTitle = titleHeader.ToList();
+				titleHeader.ToList();
 			}
 
 			// Titles end at the next line holding "#" or "@", which is consumed too.
 			var titleLines = StreamReaderSequence.Lines(mStreamManager.Reader)
-							 .TakeWhile(line2 => !line2.Contains("#") && !line2.Contains("@"));
+							 .TakeWhile(line => !line.Contains("#") && !line.Contains("@"));
 
 			// Title keys are numbered from 1 in file order.
 			int count = 1;

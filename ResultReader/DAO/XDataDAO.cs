@@ -37,11 +37,10 @@ namespace ResultReader.DAO
                 }
                 if (count == 2)
                 {
-                    string extractor = line.ToString();
                     // Pulls the first three numbers from the range line as start, end and
                     // interval, e.g. "0 10 0.5" gives 0, 10 and 0.5; fewer than three numbers
                     // throws.
-                    MatchCollection matches = Regex.Matches(extractor, @"[-+]?([0-9]*\.[0-9]+|[0-9]+)");
+                    MatchCollection matches = Regex.Matches(line, RegexPatterns.Double);
                     axisDTO.Start = double.Parse(matches[0].Value, CultureInfo.InvariantCulture);
                     axisDTO.End = double.Parse(matches[1].Value, CultureInfo.InvariantCulture);
                     axisDTO.Interval = double.Parse(matches[2].Value, CultureInfo.InvariantCulture);

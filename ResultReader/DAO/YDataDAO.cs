@@ -29,8 +29,7 @@ namespace ResultReader.DAO
             string key = string.Format("#{0}, {1}", aDto.RoisKey, aDto.PK);
             var dList =
                 StreamReaderSequence.Lines( mStreamManager.Reader )
-                                    .SkipWhile( a => string.Compare( a, key, true ) != 0 )
-                                    .Select( line => line );
+                                    .SkipWhile( a => string.Compare( a, key, true ) != 0 );
 
             int pos = 0;
 
@@ -70,11 +69,9 @@ namespace ResultReader.DAO
             ResetStream();
             var seekTo =
                 StreamReaderSequence.Lines( mStreamManager.Reader )
-                                    .SkipWhile( a => string.Compare( "@PRESSURE-ENVELOPE:", a, true ) != 0 )
-                                    .Select( line => line );
+                                    .SkipWhile( a => string.Compare( "@PRESSURE-ENVELOPE:", a, true ) != 0 );
             var dList =
-                seekTo.SkipWhile( a => string.Compare( string.Format( "#{0}", aDto.PK ), a, true ) != 0 )
-                      .Select( line => line );
+                seekTo.SkipWhile( a => string.Compare( string.Format( "#{0}", aDto.PK ), a, true ) != 0 );
 
             int pos = 0;
             int xValueCounter = 0;

@@ -238,7 +238,7 @@ namespace ResultReader.DTO
 
         public string key { get; set; }
 
-        #region public proerties
+        #region public properties
 
         public double Start {
             get {

@@ -77,8 +77,7 @@ namespace ResultReader.DTO
 			// count.
 			if (e.PropertyName == "AllSelected")
 			{
-				MovieTitlesDTO title = new MovieTitlesDTO();
-				title = sender as MovieTitlesDTO;
+				MovieTitlesDTO title = sender as MovieTitlesDTO;
 				if (title.AllSelected == null)
 				{
 					if (numberSelected == 0)

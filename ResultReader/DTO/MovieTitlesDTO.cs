@@ -47,9 +47,8 @@ namespace ResultReader.DTO
         {
             if (e.PropertyName == "IsDrawn")
             {
-                TitlesDTO titles = new TitlesDTO();
-                titles = sender as TitlesDTO;
-                if (titles.IsDrawn)
+                TitlesDTO title = sender as TitlesDTO;
+                if (title.IsDrawn)
                 {
                     // Clamped so repeated notifications cannot push the count past the number of
                     // children or below zero.
