@@ -31,32 +31,32 @@ namespace GraphViewer
         /// <summary>
         /// Every call creates a new series and Y axis; the X axis comes from the first curve only.
         /// </summary>
-        internal void ShowGraph(TitlesDTO lTilesItem)
+        internal void ShowGraph(TitlesDTO lTitlesItem)
         {
             LineSeries lLineSeries = new LineSeries();
             lLineSeries.Style = Application.Current.Resources["bstyle"] as Style;
-            lLineSeries.Title = lTilesItem.Title;
+            lLineSeries.Title = lTitlesItem.Title;
             lLineSeries.IndependentValuePath = "X";
             lLineSeries.DependentValuePath = "Y";
 
-            Style lStyle = CreateDataPointStyle(lTilesItem);
-            LinearAxis lYAxis = CreateYAxis(lTilesItem);
+            Style lStyle = CreateDataPointStyle(lTitlesItem);
+            LinearAxis lYAxis = CreateYAxis(lTitlesItem);
 
             lLineSeries.DependentRangeAxis = lYAxis;
-            lLineSeries.ItemsSource = lTilesItem.XYData;
+            lLineSeries.ItemsSource = lTitlesItem.XYData;
             lLineSeries.DataPointStyle = lStyle;
             theChart.Series.Add(lLineSeries);
 
             // Only the first curve fixes the X axis range; later curves share that axis.
             if (theChart.Axes.Count == 0)
             {
-                theChart.Axes.Add(CreateXAxis(lTilesItem));
+                theChart.Axes.Add(CreateXAxis(lTitlesItem));
             }
 
-            mColourIndex = (mColourIndex = mColourIndex + 1) % mBrushes.Length;
+            mColourIndex = (mColourIndex + 1) % mBrushes.Length;
         }
 
-        private Style CreateDataPointStyle(TitlesDTO lTilesItem)
+        private Style CreateDataPointStyle(TitlesDTO lTitlesItem)
         {
             Style baseStyle = (Style) LayoutRoot.Resources[("ToolTipDataPointStyle")];
 
@@ -69,17 +69,15 @@ namespace GraphViewer
             return lStyle;
         }
 
-        private LinearAxis CreateXAxis(TitlesDTO lTilesItem)
+        private LinearAxis CreateXAxis(TitlesDTO lTitlesItem)
         {
-            LineSeries lLineSeries = new LineSeries();
-
             LinearAxis lXLinearAxis = new LinearAxis();
             lXLinearAxis.GridLineStyle = Application.Current.Resources["gridLineStyle"] as Style;
             lXLinearAxis.Orientation = AxisOrientation.X;
             lXLinearAxis.ShowGridLines = false;
-            lXLinearAxis.Title = lTilesItem.XData.AxisTitle;
-            lXLinearAxis.Minimum = lTilesItem.XData.Start;
-            lXLinearAxis.Maximum = lTilesItem.XData.End;
+            lXLinearAxis.Title = lTitlesItem.XData.AxisTitle;
+            lXLinearAxis.Minimum = lTitlesItem.XData.Start;
+            lXLinearAxis.Maximum = lTitlesItem.XData.End;
 
             return lXLinearAxis;
         }
@@ -88,7 +86,7 @@ namespace GraphViewer
         /// <summary>
         /// Y axes alternate between the left and right sides, one per series.
         /// </summary>
-        private LinearAxis CreateYAxis(TitlesDTO lTilesItem)
+        private LinearAxis CreateYAxis(TitlesDTO lTitlesItem)
         {
             LinearAxis lYLinearAxis = new LinearAxis();
             lYLinearAxis.GridLineStyle = Application.Current.Resources["gridLineStyle"] as Style;
@@ -101,7 +99,7 @@ namespace GraphViewer
             {
                 mLocation = AxisLocation.Left;
             }
-            lYLinearAxis.Title = lTilesItem.YData.AxisTitle;
+            lYLinearAxis.Title = lTitlesItem.YData.AxisTitle;
             lYLinearAxis.Orientation = AxisOrientation.Y;
             lYLinearAxis.ShowGridLines = false;
 

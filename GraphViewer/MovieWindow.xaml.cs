@@ -31,7 +31,7 @@ namespace GraphViewer
             mWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(mWorker_RunWorkerCompleted);
             mWorker.ProgressChanged += new ProgressChangedEventHandler(mWorker_ProgressChanged);
 
-            ((DataPointSeries)theMovieLineSeries).ItemsSource = mDataList;
+            theMovieLineSeries.ItemsSource = mDataList;
         }
 
 
@@ -152,7 +152,7 @@ namespace GraphViewer
         public void ShowGraph(MovieTitlesDTO lDto)
         {
             progressBar.Value = 0;
-            progressBar.Maximum = (double)lDto.DistanceGraphDTOs.Count;
+            progressBar.Maximum = lDto.DistanceGraphDTOs.Count;
             mWorker.RunWorkerAsync(lDto);
             SetUpChart(lDto);
 
@@ -165,7 +165,7 @@ namespace GraphViewer
 
         private void SetUpChart(MovieTitlesDTO lDto)
         {
-            var lDto1 = lDto.MovieRois;
+            var lMovieRois = lDto.MovieRois;
             
             //calculate upper and lower bounds
             var yMax = double.MinValue;
@@ -189,14 +189,14 @@ namespace GraphViewer
             var xAxis = "";
             // The X axis title is only set when there is exactly one X data entry; otherwise it is
             // left empty.
-            if (lDto1.XData.Count == 1)
-                xAxis = string.Format("{0}. Pipe Length {1}", lDto1.XData[0].Title, lDto1.XData[0].PipeLength);
-            theMovie.Title = lDto1.Title;
-            var yAxis = (LinearAxis)((LineSeries)(theMovieLineSeries)).DependentRangeAxis;
+            if (lMovieRois.XData.Count == 1)
+                xAxis = string.Format("{0}. Pipe Length {1}", lMovieRois.XData[0].Title, lMovieRois.XData[0].PipeLength);
+            theMovie.Title = lMovieRois.Title;
+            var yAxis = (LinearAxis)theMovieLineSeries.DependentRangeAxis;
             yAxis.Maximum = yMax;
             yAxis.Minimum = yMin;
             yAxis.Title = lDto.Title;
-            var dAxis = (LinearAxis)((LineSeries)(theMovieLineSeries)).IndependentAxis;
+            var dAxis = (LinearAxis)theMovieLineSeries.IndependentAxis;
             dAxis.Title = xAxis;
 
         }

@@ -75,10 +75,10 @@ namespace GraphViewer
             // If command is not a 'Movie' command ....
             if (notMovie(parts))
             {
-                // AbstractParser iss a DDE parser
+                // AbstractParser is a DDE parser
                 AbstractParser parser = ParserFactory.GetParser(parts[0]);
 
-                // Parse Strin GCommand to work out which Results Title to load and plot on chart
+                // Parse string command to work out which Results Title to load and plot on chart
                 if (parser != null)
                 {
                     parser.Initialise(parts);                   
@@ -592,8 +592,7 @@ namespace GraphViewer
             {                
                 foreach (ISeries series in theChart.Series)
                 {
-                    Series lSeries = series as Series;
-                    LineSeries lineSeries = lSeries as LineSeries;
+                    LineSeries lineSeries = series as LineSeries;
 
                     // Zoom controller for series
                     ZoomController zCtrl = lineSeries.Tag as ZoomController;
@@ -614,8 +613,7 @@ namespace GraphViewer
 
                 foreach (ISeries series in theChart.Series)
                 {
-                    Series lSeries = series as Series;
-                    LineSeries lineSeries = lSeries as LineSeries;
+                    LineSeries lineSeries = series as LineSeries;
 
                     if (lineSeries.Points != null)
                     {
@@ -645,8 +643,7 @@ namespace GraphViewer
                 // Set the minimum and maximum x-axis values for each Plot Area for each series
                 foreach (ISeries series in theChart.Series)
                 {
-                    Series lSeries = series as Series;
-                    LineSeries lineSeries = lSeries as LineSeries;
+                    LineSeries lineSeries = series as LineSeries;
 
                     if (lineSeries.Points != null)
                     {
@@ -827,11 +824,10 @@ namespace GraphViewer
         /// <summary>
         /// Opens a file the same way as the Open command, but without the dialog.
         /// </summary>
-        internal void LoadFile(string param)
+        internal void LoadFile(string filename)
         {
             Mouse.OverrideCursor = Cursors.Wait;
             // Open document
-            string filename = param;
             openFile(filename);
             Mouse.OverrideCursor = null;
         }

@@ -22,8 +22,8 @@ namespace GraphViewer.Axis
          OnMinorTickIntervalFrequencyChanged(DependencyObject d,
         DependencyPropertyChangedEventArgs e)
         {
-            LinearAxisMinorTicks analogGauge = (LinearAxisMinorTicks)d;
-            analogGauge.OnMinorTickIntervalFrequencyChanged();
+            LinearAxisMinorTicks axis = (LinearAxisMinorTicks)d;
+            axis.OnMinorTickIntervalFrequencyChanged();
         }
 
         private void OnMinorTickIntervalFrequencyChanged()
@@ -97,10 +97,8 @@ namespace GraphViewer.Axis
         /// </summary>
         private static double AlignToInterval(double value, double interval)
         {
-            double interval1 = (double)interval;
-            double value1 = (double)value;
             return ValueHelper.RemoveNoiseFromDoubleMath(ValueHelper.RemoveNoiseFromDoubleMath(
-                Math.Floor(value1 / interval1)) * interval1);
+                Math.Floor(value / interval)) * interval);
         }
 
         #endregion

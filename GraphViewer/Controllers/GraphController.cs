@@ -43,7 +43,7 @@ namespace GraphViewer.Controllers
         /// </summary>
         internal void lTdtoEnvelope_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            ResultReader.DTO.TitlesDTO lTilesItem = sender as ResultReader.DTO.TitlesDTO;
+            ResultReader.DTO.TitlesDTO lTitlesItem = sender as ResultReader.DTO.TitlesDTO;
 
             try
             {
@@ -51,58 +51,58 @@ namespace GraphViewer.Controllers
                 {
                     // Notifications stay off while the curve is loaded or removed, and come back
                     // on at the end; a failure resets the cursor and is shown.
-                    lTilesItem.NotifyChanged = false;
+                    lTitlesItem.NotifyChanged = false;
 
-                    if (lTilesItem.IsDrawn)
+                    if (lTitlesItem.IsDrawn)
                     {
                         Mouse.OverrideCursor = Cursors.Wait;
 
                         // Points are read from the result file only once; later toggles reuse the
                         // cached XYData.
-                        if (lTilesItem.XYData == null)
+                        if (lTitlesItem.XYData == null)
                         {
-                            String file = lTilesItem.RoisDTO.Results.FilePath;
+                            String file = lTitlesItem.RoisDTO.Results.FilePath;
                             ResultReader.BO.ResultReader lReader = new ResultReader.BO.ResultReader(file);
 
-                            lReader.GetPointsForEnvelopeTitle(lTilesItem);
+                            lReader.GetPointsForEnvelopeTitle(lTitlesItem);
 
                             HighLowController controller = new HighLowController(mWindow);
-                            lTilesItem.PropertyChanged += controller.lTdto_PropertyChanged;
+                            lTitlesItem.PropertyChanged += controller.lTdto_PropertyChanged;
 
                         }
 
                         // Guards against attaching a second high/low handler on the next time the
                         // curve is drawn.
-                        if (lTilesItem.isHighLowNotSet)
+                        if (lTitlesItem.isHighLowNotSet)
                         {
                             HighLowController controller = new HighLowController(mWindow);
-                            lTilesItem.PropertyChanged += controller.lTdto_PropertyChanged;
+                            lTitlesItem.PropertyChanged += controller.lTdto_PropertyChanged;
 
-                            lTilesItem.isHighLowNotSet = false;
+                            lTitlesItem.isHighLowNotSet = false;
                         }
 
                         // Must run before InitialiseHighLowData and ShowGraph, because the axes
                         // and the zoom state are built from XData and YData.
-                        setMaxMin(ref lTilesItem);
+                        setMaxMin(lTitlesItem);
 
-                        lTilesItem.InitialiseHighLowData();
+                        lTitlesItem.InitialiseHighLowData();
 
-                        ShowGraph(lTilesItem);
+                        ShowGraph(lTitlesItem);
                         Mouse.OverrideCursor = null;
 
                     }
                     else
                     {
-                        HideGraph(lTilesItem);
-                        removeMaxMin(lTilesItem);
+                        HideGraph(lTitlesItem);
+                        removeMaxMin(lTitlesItem);
                     }
 
-                    lTilesItem.NotifyChanged = true;
+                    lTitlesItem.NotifyChanged = true;
                 }
             }
             catch (Exception ex)
             {
-                lTilesItem.NotifyChanged = true;
+                lTitlesItem.NotifyChanged = true;
                 Mouse.OverrideCursor = null;
                 MessageBox.Show(ex.Message);
             }
@@ -114,61 +114,61 @@ namespace GraphViewer.Controllers
         /// </summary>
         internal void lTdto_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            ResultReader.DTO.TitlesDTO lTilesItem = sender as ResultReader.DTO.TitlesDTO;
+            ResultReader.DTO.TitlesDTO lTitlesItem = sender as ResultReader.DTO.TitlesDTO;
 
             try
             {
                 if (e.PropertyName.Equals("IsDrawn"))
                 {
-                    lTilesItem.NotifyChanged = false;
+                    lTitlesItem.NotifyChanged = false;
 
-                    if(lTilesItem.IsDrawn)
+                    if(lTitlesItem.IsDrawn)
                     {
                         Mouse.OverrideCursor = Cursors.Wait;
 
-                        if (lTilesItem.XYData == null)
+                        if (lTitlesItem.XYData == null)
                         {
-                            String file = lTilesItem.RoisDTO.Results.FilePath;
+                            String file = lTitlesItem.RoisDTO.Results.FilePath;
                             ResultReader.BO.ResultReader lReader = new ResultReader.BO.ResultReader(file);
 
-                            lReader.GetPointsForTitle(lTilesItem);
+                            lReader.GetPointsForTitle(lTitlesItem);
 
                             HighLowController controller = new HighLowController(mWindow);
-                            lTilesItem.PropertyChanged += controller.lTdto_PropertyChanged;
+                            lTitlesItem.PropertyChanged += controller.lTdto_PropertyChanged;
 
                         }
 
-						if (lTilesItem.isHighLowNotSet)
+						if (lTitlesItem.isHighLowNotSet)
 						{
 							HighLowController controller = new HighLowController(mWindow);
-							lTilesItem.PropertyChanged += controller.lTdto_PropertyChanged;
+							lTitlesItem.PropertyChanged += controller.lTdto_PropertyChanged;
 
-							lTilesItem.isHighLowNotSet = false;
+							lTitlesItem.isHighLowNotSet = false;
 						}
 
-						setMaxMin(ref lTilesItem);
+						setMaxMin(lTitlesItem);
 
-                        lTilesItem.InitialiseHighLowData();
+                        lTitlesItem.InitialiseHighLowData();
 
-                        ShowGraph(lTilesItem);
+                        ShowGraph(lTitlesItem);
                         Mouse.OverrideCursor = null;
 
                     }
                     else
                     {
-                        HideGraph(lTilesItem);
-                        removeMaxMin(lTilesItem);
+                        HideGraph(lTitlesItem);
+                        removeMaxMin(lTitlesItem);
 
                     }
                     
 
 
-                    lTilesItem.NotifyChanged = true;
+                    lTitlesItem.NotifyChanged = true;
                 }
             }
             catch (Exception ex)
             {
-                lTilesItem.NotifyChanged = true;
+                lTitlesItem.NotifyChanged = true;
                 Mouse.OverrideCursor = null;
                 MessageBox.Show(ex.Message);
             }
@@ -192,7 +192,7 @@ namespace GraphViewer.Controllers
             title.YData.RemoveMaxMin(lMinimum, lMaximum);
         }
 
-        private void setMaxMin(ref ResultReader.DTO.TitlesDTO title)
+        private void setMaxMin(ResultReader.DTO.TitlesDTO title)
         {
             setYMaxMin(title);
             setXMaxMin(title);
@@ -235,7 +235,7 @@ namespace GraphViewer.Controllers
  		/// The series is built once and then re-added on each show, so the zoom state, axes and
  		/// colour survive hiding.
  		/// </summary>
- 		internal void ShowGraph(ResultReader.DTO.TitlesDTO lTilesItem)
+ 		internal void ShowGraph(ResultReader.DTO.TitlesDTO lTitlesItem)
 		{
             if (mLineSeries == null)
 			{
@@ -245,21 +245,21 @@ namespace GraphViewer.Controllers
 
                 // The zoom stack's base entry is the full data set; IsZoomed treats anything above
                 // it as a zoom level.
-                ZoomController lZoom = new ZoomController(lTilesItem);
-                lZoom.Push(lTilesItem.XYData);
+                ZoomController lZoom = new ZoomController(lTitlesItem);
+                lZoom.Push(lTitlesItem.XYData);
 
                 mLineSeries.Tag = lZoom;
-                mLineSeries.Title = lTilesItem.Title;
+                mLineSeries.Title = lTitlesItem.Title;
                 mLineSeries.IndependentValuePath = "X";
                 mLineSeries.DependentValuePath = "Y";
 
-                Style lStyle = CreateDataPointStyle(lTilesItem);
-                mLineSeries.DependentRangeAxis = AxisCreationFactory.GetYAxis(lTilesItem);
-                mLineSeries.IndependentAxis = AxisCreationFactory.GetXAxis(lTilesItem);
+                Style lStyle = CreateDataPointStyle(lTitlesItem);
+                mLineSeries.DependentRangeAxis = AxisCreationFactory.GetYAxis(lTitlesItem);
+                mLineSeries.IndependentAxis = AxisCreationFactory.GetXAxis(lTitlesItem);
 
-                mLineSeries.ItemsSource = lTilesItem.XYData;
+                mLineSeries.ItemsSource = lTitlesItem.XYData;
                 mLineSeries.DataPointStyle = lStyle;
-                mLineSeries.DataContext = lTilesItem;
+                mLineSeries.DataContext = lTitlesItem;
                 mWindow.theChart.Series.Add(mLineSeries);
 			}
             else
@@ -268,22 +268,22 @@ namespace GraphViewer.Controllers
             }
  		}
 
-		internal void HideGraph(ResultReader.DTO.TitlesDTO lTilesItem)
+		internal void HideGraph(ResultReader.DTO.TitlesDTO lTitlesItem)
 		{
            mWindow.theChart.Series.Remove(mLineSeries);
 		}
 
-		private Style CreateDataPointStyle(ResultReader.DTO.TitlesDTO lTilesItem)
+		private Style CreateDataPointStyle(ResultReader.DTO.TitlesDTO lTitlesItem)
 		{
 			Style baseStyle = (Style) mWindow.LayoutRoot.Resources[("ToolTipDataPointStyle")];
 
 			Style lStyle = new Style(typeof (LineDataPoint), baseStyle);
 
 			lStyle.Setters.Add(new Setter{Property = LineDataPoint.BackgroundProperty, Value = mBrushes[mColourIndex]});
-			lTilesItem.Colour = mBrushes[mColourIndex];
+			lTitlesItem.Colour = mBrushes[mColourIndex];
             
             // Example: with 16 brushes, index 15 moves on to 0.
-            mColourIndex = (mColourIndex = mColourIndex + 1)%mBrushes.Length;
+            mColourIndex = (mColourIndex + 1)%mBrushes.Length;
 
 			return lStyle;
 		}

@@ -13,11 +13,11 @@ namespace GraphViewer.Zoom
 
         private TitlesDTO mTitlesItem;
 
-        public ZoomController(TitlesDTO lTilesItem)
+        public ZoomController(TitlesDTO lTitlesItem)
         {
-            mTitlesItem = lTilesItem;
-            InitialEnd = lTilesItem.XData.End;
-            InitialStart = lTilesItem.XData.Start;
+            mTitlesItem = lTitlesItem;
+            InitialEnd = lTitlesItem.XData.End;
+            InitialStart = lTitlesItem.XData.Start;
         } 
 
         public double InitialStart
@@ -93,15 +93,13 @@ namespace GraphViewer.Zoom
         /// </summary>
         internal System.Collections.IEnumerable Zoom(int startIndex, int endIndex)
         {
-            ObservableCollection<XYDto> lO = mZoomStack.Peek();
+            ObservableCollection<XYDto> lShown = mZoomStack.Peek();
 
-            var lStartPoint = lO[startIndex];
-            var lEndPoint = lO[endIndex];
+            var lStartPoint = lShown[startIndex];
+            var lEndPoint = lShown[endIndex];
 
-            IEnumerable<XYDto> test1 = lO.Where(xy => xy.X > lStartPoint.X && xy.X < lEndPoint.X).
-                                         Select(xyDto1 => xyDto1);
-
-            ObservableCollection<XYDto> lXYData = new ObservableCollection<XYDto>(test1);
+            ObservableCollection<XYDto> lXYData = new ObservableCollection<XYDto>(
+                lShown.Where(xy => xy.X > lStartPoint.X && xy.X < lEndPoint.X));
 
             mZoomStack.Push(lXYData);
 
@@ -114,8 +112,7 @@ namespace GraphViewer.Zoom
 
         public void SetXMaxMin()
         {
-            ObservableCollection<XYDto> lO = mZoomStack.Peek();
-            setXMaxMin(lO);
+            setXMaxMin(mZoomStack.Peek());
         }
 
         private void setXMaxMin(ObservableCollection<XYDto> list)
