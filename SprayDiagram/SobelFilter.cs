@@ -319,7 +319,7 @@ namespace SprayDiagram
                             }
                             // Running mean of the column means; since every column has yLength
                             // entries, this equals the mean over all pixels.
-                            mean = (i * mean + total / (double)(yLength)) / (i + 1);
+                            mean = (i * mean + total / yLength) / (i + 1);
                         }
                         break;
                     }
@@ -334,7 +334,7 @@ namespace SprayDiagram
                                 if (absGradient[j, i] > maxValue) { maxValue = absGradient[j, i]; }
                                 total += absGradient[j, i];
                             }
-                            mean = (i * mean + total / (double)(yLength)) / (i + 1);
+                            mean = (i * mean + total / yLength) / (i + 1);
                         }
                         break;
                     }

@@ -38,7 +38,7 @@ namespace SprayDiagram
             {
                 // Samples cell centres: with VDivisions = 4, theta runs pi/8, 3pi/8, 5pi/8, 7pi/8,
                 // so the poles are never sampled.
-                double theta = Math.PI * 0.5 * ((2d * (double)(i)) + 1d) / (double)(VDivisions);
+                double theta = Math.PI * 0.5 * ((2d * i) + 1d) / VDivisions;
 
                 List<CoordinatePixel> temp = new List<CoordinatePixel>();
 
@@ -46,7 +46,7 @@ namespace SprayDiagram
                 {
                     // Phi spans the full circle, so the step is 2pi/HDivisions, offset by half a
                     // step to sample cell centres.
-                    double phi = Math.PI * ((2d * (double)(j)) + 1d) / ((double)(HDivisions));
+                    double phi = Math.PI * ((2d * j) + 1d) / HDivisions;
                     c3 pos = c3.SphericalPolar(r, theta, phi);
                     c3 normalDirection = pos / pos.Length;
 

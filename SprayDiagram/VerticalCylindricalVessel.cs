@@ -41,7 +41,7 @@ namespace SprayDiagram
 
                 for (int j = 0; j < HDivisions; j++)
                 {
-                    double theta = Math.PI * ((2d * (double)(j)) + 1d) / ((double)(HDivisions));
+                    double theta = Math.PI * ((2d * j) + 1d) / HDivisions;
                     c3 pos = c3.CylindricalPolar(r, theta, z);
                     // The normal points radially out from the axis.
                     temp.Add(new CoordinatePixel(pos, new c3(pos.x, pos.y, 0.0)));

@@ -28,9 +28,9 @@ namespace SprayDiagram
             //create and set the progress bar update delegate
             up = new Window1.UpdateProgressBarDelegate(progressBar.SetValue);
             //link camera direction with user input for panning
-            PoV b = new PoV();
-            b.EventSource = this.OTT;
-            camera.Transform = b.Transform;
+            PoV pov = new PoV();
+            pov.EventSource = this.OTT;
+            camera.Transform = pov.Transform;
             //try to link diagram with the diagram resource
             diagram = (this.Resources["diagram"] as Diagram);
         }
@@ -72,7 +72,6 @@ namespace SprayDiagram
         /// </summary>
         private void Generate()
         {
-            int resolutionValue = Convert.ToInt32(this.resolution.Value);
             model = new Model();
             //set the progress bar value
             progressBar.Value = 0.0;
@@ -273,7 +272,6 @@ namespace SprayDiagram
 
         private void Arrow()
         {
-            //START three additions for vector arrows to show air flow
             arrow.Children.Clear();
             if (this.arrowCheckBox.IsChecked == true)
             {
@@ -286,7 +284,6 @@ namespace SprayDiagram
                 this.arrow.Children.Add(new Cone(vecLength / 10.0, Math.PI / 5.0, new Vector3D(0, 0, vecLength / 2.0 + vecLength / 10.0), new Vector3D(0, 0, 0), System.Windows.Media.Color.FromArgb(75, 0, 0, 0)));
                 this.arrow.Transform = new TranslateTransform3D(0, 0, vecLength / 2.0);
             }
-            //END three additions for vector arrows to show air flow
         }
 
         private void conesCheckBox_Click(object sender, RoutedEventArgs e)
@@ -347,24 +344,24 @@ namespace SprayDiagram
             tt.HorizontalOffset = mousePos.X + 15;
             tt.VerticalOffset = mousePos.Y + 15;
 
-            FlowDensity pos;
+            FlowDensity density;
             // Pixel rows are indexed by the mouse Y and columns by the mouse X, both scaled from
             // on-screen size to the bitmap resolution. Example: ActualHeight 400,
             // Resolution.Height 200, mouse Y 100 gives row 50.
-            int xPos = (int)(mousePos.Y * Settings.GetSettings.Resolution.Height / this.PatternImage.ActualHeight);
-            int yPos = (int)(mousePos.X * Settings.GetSettings.Resolution.Width / this.PatternImage.ActualWidth);
+            int row = (int)(mousePos.Y * Settings.GetSettings.Resolution.Height / this.PatternImage.ActualHeight);
+            int column = (int)(mousePos.X * Settings.GetSettings.Resolution.Width / this.PatternImage.ActualWidth);
 
             // Only the upper bounds are checked; a point past the last row or column shows a
             // density of zero.
-            if (xPos < model.Vessel.pixels.Count && yPos < model.Vessel.pixels[xPos].Count)
+            if (row < model.Vessel.pixels.Count && column < model.Vessel.pixels[row].Count)
             {
-                pos = new FlowDensity(model.Vessel.pixels[xPos][yPos].FlowDensity);
+                density = new FlowDensity(model.Vessel.pixels[row][column].FlowDensity);
             }
             else
             {
-                pos = new FlowDensity(0);
+                density = new FlowDensity(0);
             }
-            string stringValue = pos.UserUnitsValue.ToString(XMLFile.Instance.DecimalFormat);
+            string stringValue = density.UserUnitsValue.ToString(XMLFile.Instance.DecimalFormat);
             tt.Content = stringValue + " " + XMLFile.Instance.Unit;
         }
 
@@ -438,8 +435,8 @@ namespace SprayDiagram
                     {
                         // The ratio comes from the Resolution setting, not from the bitmap, so the
                         // printed image is stretched to that proportion.
-                        double bitmapRatio = (double)Settings.GetSettings.Resolution.Width / (double)Settings.GetSettings.Resolution.Height;
-                        double printRatio = (double)printDialog.PrintableAreaWidth / (double)printDialog.PrintableAreaHeight;
+                        double bitmapRatio = (double)Settings.GetSettings.Resolution.Width / Settings.GetSettings.Resolution.Height;
+                        double printRatio = printDialog.PrintableAreaWidth / printDialog.PrintableAreaHeight;
                         
                         //if image is proportionally landscape
                         if (printRatio > bitmapRatio)
@@ -483,9 +480,9 @@ namespace SprayDiagram
         {
             // A new PoV discards any accumulated rotation; the distance is then recomputed as in
             // Generate.
-            PoV b = new PoV();
-            b.EventSource = this.OTT;
-            camera.Transform = b.Transform;
+            PoV pov = new PoV();
+            pov.EventSource = this.OTT;
+            camera.Transform = pov.Transform;
             Rect3D rectangle = (diagram3D.Children[0] as ModelVisual3D).Content.Bounds;
             double posDist = 0.5 * rectangle.SizeZ * this.m3DView.ActualWidth / this.m3DView.ActualHeight
                 / Math.Tan(0.5 * camera.FieldOfView * Math.PI / 180.0) + 0.5 * rectangle.SizeX;
